@@ -183,6 +183,8 @@ namespace UnityEngine
 		public override string Describe()
 		{
 			Vector3 angles = rotation.eulerAngles;
+			if (worldPosition == Vector3.zero && angles == Vector3.zero)
+				return null;
 			return "at " + worldPosition + (angles == Vector3.zero ? "" : " turned " + angles);
 		}
 	}
