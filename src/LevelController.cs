@@ -109,9 +109,9 @@ public class LevelController : MonoBehaviour {
 		
 		#region grab scores
 		//grab scores
-		scoreP1 = PlayerPrefs.GetFloat("oneStar",200f);
-		scoreP2 = PlayerPrefs.GetFloat("twoStar",178f);
-		scoreP3 = PlayerPrefs.GetFloat("threeStar",120f);
+		scoreP1 = PlayerPrefs.GetFloat(Application.loadedLevelName + "oneStar",200f);
+		scoreP2 = PlayerPrefs.GetFloat(Application.loadedLevelName + "twoStar",178f);
+		scoreP3 = PlayerPrefs.GetFloat(Application.loadedLevelName + "threeStar",120f);
 		#endregion
 		
 		#region NGUI stuff
@@ -225,8 +225,8 @@ public class LevelController : MonoBehaviour {
 		int intTime = (int)(time * 100.0f);
 		
 		float minutes = Mathf.Floor(time / 60);
-		// Seconds keep their fraction, so the {1:00} format may round them up.
-		float seconds = time % 60;
+		// Whole seconds, so the {1:00} format cannot round them up.
+		float seconds = Mathf.Floor(time % 60);
 		float fraction = intTime % 100;
 		
 		//format milliseconds into something prettier

@@ -167,6 +167,7 @@ public class TutorialScript : MonoBehaviour {
 	void Update () {
 		switch (state){
 		case State.running:{
+				typingFinished = msg.GetComponent<TypewriterEffect>() == null;
 				// When either character dies, both go back to the start positions saved when the
 				// scenario loaded, so in the two-character scenes they stay in step.
 				if(p1.isDead||p2.isDead){
@@ -240,8 +241,8 @@ public class TutorialScript : MonoBehaviour {
 	private void msgInstruction(int i){
 		msg.text=string.Empty;
 		// A new TypewriterEffect is added for each message so the text is typed out again.
-		// typingFinished is reset here and is expected to be set back to true from outside once
-		// typing ends.
+		// typingFinished is reset here; Update sets it back to true once the typewriter has typed
+		// the message out and removed itself.
 		msg.gameObject.AddComponent<TypewriterEffect>();
 		typingFinished =false;
 		switch(i){

@@ -69,9 +69,6 @@ public class nGui_MenuController : MonoBehaviour {
 	public void checkTrophyPage(){
 		GameObject[] emptyTrophy = new GameObject[11];
 		int[] trophyUnlocked = new int[11];
-		// Trophy 2 is unlocked every time this page is checked, before the loop reads it.
-		PlayerPrefs.SetInt("trophy2", 1);
-		PlayerPrefs.Save();
 		for(int i = 0; i < 11; i++){
 			// Keys are 1-based ("trophy1".."trophy11") but object names are 0-based
 			// ("emptyTrophy0".."emptyTrophy10"), so trophy i+1 hides emptyTrophy i.
@@ -103,7 +100,7 @@ public class nGui_MenuController : MonoBehaviour {
 		PlayerPrefs.SetFloat("level7score", 200);
 		PlayerPrefs.SetFloat("level8score", 200);
 		PlayerPrefs.SetFloat("level9score", 200);
-		PlayerPrefs.SetFloat("level0score", 200);
+		PlayerPrefs.SetFloat("level10score", 200);
 		// Star thresholds are values to beat: three stars needs the lowest, e.g. under 13.6 for
 		// level 1.
 		PlayerPrefs.SetFloat("level1oneStar", 40f);
@@ -146,47 +143,45 @@ public class nGui_MenuController : MonoBehaviour {
 		PlayerPrefs.SetFloat("level10twoStar", 25f);
 		PlayerPrefs.SetFloat("level10threeStar", 20f);
 		PlayerPrefs.SetInt("level11locked", 1);
-		// These keys repeat level1..level10, so the later values overwrite the ones set above;
-		// levels 11 to 20 get no thresholds of their own.
-		PlayerPrefs.SetFloat("level1oneStar", 35f);
-		PlayerPrefs.SetFloat("level1twoStar", 22.4f);
-		PlayerPrefs.SetFloat("level1threeStar", 13.6f);
+		PlayerPrefs.SetFloat("level11oneStar", 35f);
+		PlayerPrefs.SetFloat("level11twoStar", 22.4f);
+		PlayerPrefs.SetFloat("level11threeStar", 13.6f);
 		PlayerPrefs.SetInt("level12locked", 1);
-		PlayerPrefs.SetFloat("level2oneStar", 40f);
-		PlayerPrefs.SetFloat("level2twoStar", 33f);
-		PlayerPrefs.SetFloat("level2threeStar", 25f);
+		PlayerPrefs.SetFloat("level12oneStar", 40f);
+		PlayerPrefs.SetFloat("level12twoStar", 33f);
+		PlayerPrefs.SetFloat("level12threeStar", 25f);
 		PlayerPrefs.SetInt("level13locked", 1);
-		PlayerPrefs.SetFloat("level3oneStar", 60f);
-		PlayerPrefs.SetFloat("level3twoStar", 46f);
-		PlayerPrefs.SetFloat("level3threeStar", 35f);
+		PlayerPrefs.SetFloat("level13oneStar", 60f);
+		PlayerPrefs.SetFloat("level13twoStar", 46f);
+		PlayerPrefs.SetFloat("level13threeStar", 35f);
 		PlayerPrefs.SetInt("level14locked", 1);
-		PlayerPrefs.SetFloat("level4oneStar", 60f);
-		PlayerPrefs.SetFloat("level4twoStar", 46f);
-		PlayerPrefs.SetFloat("level4threeStar", 38f);
+		PlayerPrefs.SetFloat("level14oneStar", 60f);
+		PlayerPrefs.SetFloat("level14twoStar", 46f);
+		PlayerPrefs.SetFloat("level14threeStar", 38f);
 		PlayerPrefs.SetInt("level15locked", 1);
-		PlayerPrefs.SetFloat("level5oneStar", 50f);
-		PlayerPrefs.SetFloat("level5twoStar", 38f);
-		PlayerPrefs.SetFloat("level5threeStar", 25f);
+		PlayerPrefs.SetFloat("level15oneStar", 50f);
+		PlayerPrefs.SetFloat("level15twoStar", 38f);
+		PlayerPrefs.SetFloat("level15threeStar", 25f);
 		PlayerPrefs.SetInt("level16locked", 1);
-		PlayerPrefs.SetFloat("level6oneStar", 60f);
-		PlayerPrefs.SetFloat("level6twoStar", 40f);
-		PlayerPrefs.SetFloat("level6threeStar", 20f);
+		PlayerPrefs.SetFloat("level16oneStar", 60f);
+		PlayerPrefs.SetFloat("level16twoStar", 40f);
+		PlayerPrefs.SetFloat("level16threeStar", 20f);
 		PlayerPrefs.SetInt("level17locked", 1);
-		PlayerPrefs.SetFloat("level7oneStar", 80f);
-		PlayerPrefs.SetFloat("level7twoStar", 60f);
-		PlayerPrefs.SetFloat("level7threeStar", 40f);
+		PlayerPrefs.SetFloat("level17oneStar", 80f);
+		PlayerPrefs.SetFloat("level17twoStar", 60f);
+		PlayerPrefs.SetFloat("level17threeStar", 40f);
 		PlayerPrefs.SetInt("level18locked", 1);
-		PlayerPrefs.SetFloat("level8oneStar", 60f);
-		PlayerPrefs.SetFloat("level8twoStar", 50f);
-		PlayerPrefs.SetFloat("level8threeStar", 40f);
+		PlayerPrefs.SetFloat("level18oneStar", 60f);
+		PlayerPrefs.SetFloat("level18twoStar", 50f);
+		PlayerPrefs.SetFloat("level18threeStar", 40f);
 		PlayerPrefs.SetInt("level19locked", 1);
-		PlayerPrefs.SetFloat("level9oneStar", 65f);
-		PlayerPrefs.SetFloat("level9twoStar", 50f);
-		PlayerPrefs.SetFloat("level9threeStar", 40f);
+		PlayerPrefs.SetFloat("level19oneStar", 65f);
+		PlayerPrefs.SetFloat("level19twoStar", 50f);
+		PlayerPrefs.SetFloat("level19threeStar", 40f);
 		PlayerPrefs.SetInt("level20locked", 1);
-		PlayerPrefs.SetFloat("level10oneStar", 35f);
-		PlayerPrefs.SetFloat("level10twoStar", 25f);
-		PlayerPrefs.SetFloat("level10threeStar", 20f);
+		PlayerPrefs.SetFloat("level20oneStar", 35f);
+		PlayerPrefs.SetFloat("level20twoStar", 25f);
+		PlayerPrefs.SetFloat("level20threeStar", 20f);
 		// One save after all writes so a reset is kept as a whole.
 		PlayerPrefs.Save();
 		Debug.Log("i save it");

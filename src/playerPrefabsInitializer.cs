@@ -68,56 +68,54 @@ public class playerPrefabsInitializer : MonoBehaviour {
 			
 			/* level 2 */
 			PlayerPrefs.SetInt("level11locked",1);
-			// This overwrites the level1 thresholds set above, so level1 ends up with 35 for one
-			// star instead of 40, and levels 11 to 20 get no star keys of their own.
-			PlayerPrefs.SetFloat("level1oneStar",35);
-			PlayerPrefs.SetFloat("level1twoStar",22.4f);
-			PlayerPrefs.SetFloat("level1threeStar",13.6f);
+			PlayerPrefs.SetFloat("level11oneStar",35);
+			PlayerPrefs.SetFloat("level11twoStar",22.4f);
+			PlayerPrefs.SetFloat("level11threeStar",13.6f);
 
 			PlayerPrefs.SetInt("level12locked",1);
-			PlayerPrefs.SetFloat("level2oneStar",40);
-			PlayerPrefs.SetFloat("level2twoStar",33);
-			PlayerPrefs.SetFloat("level2threeStar",25);
+			PlayerPrefs.SetFloat("level12oneStar",40);
+			PlayerPrefs.SetFloat("level12twoStar",33);
+			PlayerPrefs.SetFloat("level12threeStar",25);
 
 			PlayerPrefs.SetInt("level13locked",1);
-			PlayerPrefs.SetFloat("level3oneStar",60);
-			PlayerPrefs.SetFloat("level3twoStar",46);
-			PlayerPrefs.SetFloat("level3threeStar",35);
+			PlayerPrefs.SetFloat("level13oneStar",60);
+			PlayerPrefs.SetFloat("level13twoStar",46);
+			PlayerPrefs.SetFloat("level13threeStar",35);
 
 			PlayerPrefs.SetInt("level14locked",1);
-			PlayerPrefs.SetFloat("level4oneStar",60);
-			PlayerPrefs.SetFloat("level4twoStar",46);
-			PlayerPrefs.SetFloat("level4threeStar",38);
+			PlayerPrefs.SetFloat("level14oneStar",60);
+			PlayerPrefs.SetFloat("level14twoStar",46);
+			PlayerPrefs.SetFloat("level14threeStar",38);
 
 			PlayerPrefs.SetInt("level15locked",1);
-			PlayerPrefs.SetFloat("level5oneStar",50);
-			PlayerPrefs.SetFloat("level5twoStar",38);
-			PlayerPrefs.SetFloat("level5threeStar",25);
+			PlayerPrefs.SetFloat("level15oneStar",50);
+			PlayerPrefs.SetFloat("level15twoStar",38);
+			PlayerPrefs.SetFloat("level15threeStar",25);
 
 			PlayerPrefs.SetInt("level16locked",1);
-			PlayerPrefs.SetFloat("level6oneStar",60);
-			PlayerPrefs.SetFloat("level6twoStar",40);
-			PlayerPrefs.SetFloat("level6threeStar",20);
+			PlayerPrefs.SetFloat("level16oneStar",60);
+			PlayerPrefs.SetFloat("level16twoStar",40);
+			PlayerPrefs.SetFloat("level16threeStar",20);
 
 			PlayerPrefs.SetInt("level17locked",1);
-			PlayerPrefs.SetFloat("level7oneStar",80);
-			PlayerPrefs.SetFloat("level7twoStar",60);
-			PlayerPrefs.SetFloat("level7threeStar",40);
+			PlayerPrefs.SetFloat("level17oneStar",80);
+			PlayerPrefs.SetFloat("level17twoStar",60);
+			PlayerPrefs.SetFloat("level17threeStar",40);
 
 			PlayerPrefs.SetInt("level18locked",1);
-			PlayerPrefs.SetFloat("level8oneStar",60);
-			PlayerPrefs.SetFloat("level8twoStar",50);
-			PlayerPrefs.SetFloat("level8threeStar",40);
+			PlayerPrefs.SetFloat("level18oneStar",60);
+			PlayerPrefs.SetFloat("level18twoStar",50);
+			PlayerPrefs.SetFloat("level18threeStar",40);
 
 			PlayerPrefs.SetInt("level19locked",1);
-			PlayerPrefs.SetFloat("level9oneStar",65);
-			PlayerPrefs.SetFloat("level9twoStar",50);
-			PlayerPrefs.SetFloat("level9threeStar",40);
+			PlayerPrefs.SetFloat("level19oneStar",65);
+			PlayerPrefs.SetFloat("level19twoStar",50);
+			PlayerPrefs.SetFloat("level19threeStar",40);
 
 			PlayerPrefs.SetInt("level20locked",1);
-			PlayerPrefs.SetFloat("level10oneStar",35);
-			PlayerPrefs.SetFloat("level10twoStar",25);
-			PlayerPrefs.SetFloat("level10threeStar",20);
+			PlayerPrefs.SetFloat("level20oneStar",35);
+			PlayerPrefs.SetFloat("level20twoStar",25);
+			PlayerPrefs.SetFloat("level20threeStar",20);
 				
 			// Without an explicit Save the defaults could be lost if the app is killed before
 			// PlayerPrefs is flushed.
@@ -185,56 +183,54 @@ public class playerPrefabsInitializer : MonoBehaviour {
 			
 			/* level 2 */
 			PlayerPrefs.SetInt("level11locked",0);
-			// As in the first-run block, these keys overwrite the level1 to level10 thresholds, so
-			// the later values are the ones that stick.
-			PlayerPrefs.SetFloat("level1oneStar",35);
-			PlayerPrefs.SetFloat("level1twoStar",22.4f);
-			PlayerPrefs.SetFloat("level1threeStar",13.6f);
+			PlayerPrefs.SetFloat("level11oneStar",35);
+			PlayerPrefs.SetFloat("level11twoStar",22.4f);
+			PlayerPrefs.SetFloat("level11threeStar",13.6f);
 
 			PlayerPrefs.SetInt("level12locked",0);
-			PlayerPrefs.SetFloat("level2oneStar",40);
-			PlayerPrefs.SetFloat("level2twoStar",33);
-			PlayerPrefs.SetFloat("level2threeStar",25);
+			PlayerPrefs.SetFloat("level12oneStar",40);
+			PlayerPrefs.SetFloat("level12twoStar",33);
+			PlayerPrefs.SetFloat("level12threeStar",25);
 
 			PlayerPrefs.SetInt("level13locked",0);
-			PlayerPrefs.SetFloat("level3oneStar",60);
-			PlayerPrefs.SetFloat("level3twoStar",46);
-			PlayerPrefs.SetFloat("level3threeStar",35);
+			PlayerPrefs.SetFloat("level13oneStar",60);
+			PlayerPrefs.SetFloat("level13twoStar",46);
+			PlayerPrefs.SetFloat("level13threeStar",35);
 
 			PlayerPrefs.SetInt("level14locked",0);
-			PlayerPrefs.SetFloat("level4oneStar",60);
-			PlayerPrefs.SetFloat("level4twoStar",46);
-			PlayerPrefs.SetFloat("level4threeStar",38);
+			PlayerPrefs.SetFloat("level14oneStar",60);
+			PlayerPrefs.SetFloat("level14twoStar",46);
+			PlayerPrefs.SetFloat("level14threeStar",38);
 
 			PlayerPrefs.SetInt("level15locked",0);
-			PlayerPrefs.SetFloat("level5oneStar",50);
-			PlayerPrefs.SetFloat("level5twoStar",38);
-			PlayerPrefs.SetFloat("level5threeStar",25);
+			PlayerPrefs.SetFloat("level15oneStar",50);
+			PlayerPrefs.SetFloat("level15twoStar",38);
+			PlayerPrefs.SetFloat("level15threeStar",25);
 
 			PlayerPrefs.SetInt("level16locked",0);
-			PlayerPrefs.SetFloat("level6oneStar",60);
-			PlayerPrefs.SetFloat("level6twoStar",40);
-			PlayerPrefs.SetFloat("level6threeStar",20);
+			PlayerPrefs.SetFloat("level16oneStar",60);
+			PlayerPrefs.SetFloat("level16twoStar",40);
+			PlayerPrefs.SetFloat("level16threeStar",20);
 
 			PlayerPrefs.SetInt("level17locked",0);
-			PlayerPrefs.SetFloat("level7oneStar",80);
-			PlayerPrefs.SetFloat("level7twoStar",60);
-			PlayerPrefs.SetFloat("level7threeStar",40);
+			PlayerPrefs.SetFloat("level17oneStar",80);
+			PlayerPrefs.SetFloat("level17twoStar",60);
+			PlayerPrefs.SetFloat("level17threeStar",40);
 
 			PlayerPrefs.SetInt("level18locked",0);
-			PlayerPrefs.SetFloat("level8oneStar",60);
-			PlayerPrefs.SetFloat("level8twoStar",50);
-			PlayerPrefs.SetFloat("level8threeStar",40);
+			PlayerPrefs.SetFloat("level18oneStar",60);
+			PlayerPrefs.SetFloat("level18twoStar",50);
+			PlayerPrefs.SetFloat("level18threeStar",40);
 
 			PlayerPrefs.SetInt("level19locked",0);
-			PlayerPrefs.SetFloat("level9oneStar",65);
-			PlayerPrefs.SetFloat("level9twoStar",50);
-			PlayerPrefs.SetFloat("level9threeStar",40);
+			PlayerPrefs.SetFloat("level19oneStar",65);
+			PlayerPrefs.SetFloat("level19twoStar",50);
+			PlayerPrefs.SetFloat("level19threeStar",40);
 
 			PlayerPrefs.SetInt("level20locked",0);
-			PlayerPrefs.SetFloat("level10oneStar",35);
-			PlayerPrefs.SetFloat("level10twoStar",25);
-			PlayerPrefs.SetFloat("level10threeStar",20);
+			PlayerPrefs.SetFloat("level20oneStar",35);
+			PlayerPrefs.SetFloat("level20twoStar",25);
+			PlayerPrefs.SetFloat("level20threeStar",20);
 			/* level2 */
 		}
 		Debug.Log("don't neet to create");

@@ -12,8 +12,7 @@ public class splashScreenCustom : MonoBehaviour {
 	public float fadeSpeed = 0.3f;
 	public float waitTime = 0.5f;
     /// <summary>
-    /// This is never assigned, so it stays 0 and the wait ends once Time.time passes waitTime,
-    /// counted from startup rather than from the end of the fade-in.
+    /// Set when the fade-in ends, so the wait lasts waitTime from then.
     /// </summary>
     private float timeFadingInFinished;
 	public bool startAutomatically = true;
@@ -43,6 +42,7 @@ public class splashScreenCustom : MonoBehaviour {
 				// At a fadeSpeed of 0.3 per second, fading from 0 to 1 takes about 3.3 seconds.
 				splashLogo.alpha += fadeSpeed * Time.deltaTime;
 				if (splashLogo.alpha >= 1.0f) {
+					timeFadingInFinished = Time.time;
 					status = FadeStatus.FadeWaiting;
 				}
 				break;
@@ -57,9 +57,10 @@ public class splashScreenCustom : MonoBehaviour {
 			
 			case FadeStatus.FadeOut:
 				splashLogo.alpha -= fadeSpeed * Time.deltaTime;
-				if (splashLogo.alpha <= 0) {
-					// This stays in the FadeOut state, so the load call repeats every frame until
-					// the scene changes.
+				if (splashLogo.alpha <= 0 && !loadingNextLevel) {
+					// This stays in the FadeOut state until the scene changes, so the load is
+					// called once only.
+					loadingNextLevel = true;
 					Application.LoadLevel(levelToLoad);
 				}
 				break;
