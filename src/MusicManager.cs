@@ -64,8 +64,10 @@ class MusicManager : MonoBehaviour
 
             case "mainMenu":
                 return MenuMusic;
-            // levelWEB takes the place of level1 in the first group.
+            // levelWEB plays the first group's clip too.
             case "levelWEB":
+                return level1to5;
+            case "level1":
                 return level1to5;
             case "level2":
                 return level1to5;
