@@ -236,7 +236,7 @@ public class LevelController : MonoBehaviour {
 		}
 		else
 		{
-			return System.String.Format("{0:0}:{1:00}", seconds, fraction);
+			return System.String.Format("{0:00}:{1:00}", seconds, fraction);
 		}
 	}
 	
