@@ -12,6 +12,7 @@ public static class Program
 		Scenes.Register();
 		Engine.LoadPrefs("PlayerPrefs.txt");
 		Engine.LoadNow(args.Length > 0 ? args[0] : "splash");
+		Engine.Frame();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -49,7 +50,7 @@ public static class Program
 		switch (word[0])
 		{
 			case "load":
-				Application.LoadLevel(word[1]);
+				Engine.LoadNow(word[1]);
 				Engine.Frame();
 				return null;
 			case "wait":

@@ -80,7 +80,7 @@ namespace UnityEngine
 		public Material material;
 		public Material[] materials { get { return new[] { material }; } }
 
-		public override string Describe() { return "Renderer " + (enabled ? "shown " : "hidden ") + material; }
+		public override string Describe() { return "Renderer " + (enabled ? "shown" : "hidden") + (material == null ? "" : " " + material); }
 	}
 
 	/// <summary>Its velocity moves it each frame.</summary>

@@ -69,8 +69,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				double ex = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * x - y * z))));
-				double ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+				double m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
+				double ex = Math.Atan2(2 * (w * x - y * z), Math.Sqrt(m02 * m02 + m22 * m22));
+				double ey = Math.Atan2(m02, m22);
 				double ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
 				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
 			}
