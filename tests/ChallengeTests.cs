@@ -31,20 +31,31 @@ public class ChallengeTests : GameTest
 	}
 
 	[Fact]
-	public void AnOrbGivesAHandicapForFourToSevenSeconds()
+	public void AnOrbGivesEachHandicapInTurnForFourToSevenSeconds()
 	{
 		Play("challenge");
 		Vector3 camera = At("Camera");
 		JoystickControl joy1 = Get<JoystickControl>("Joystick1"), joy2 = Get<JoystickControl>("Joystick2");
-		Do("touch eric orbChallenge(Clone)", "wait 0.1");
-		Assert.False(Shown("orbChallenge(Clone)"));
-		float roll = Get<Transform>("Camera").rotation.eulerAngles.z;
-		Assert.True(At("Camera") != camera || roll == 25f || roll == 335f || joy1.speed == 5 || joy2.speed == 6);
-		Do("wait 7");
-		Assert.Equal(camera, At("Camera"));
-		Assert.Equal(0f, Get<Transform>("Camera").rotation.eulerAngles.z);
-		Assert.Equal(3f, joy1.speed);
-		Assert.Equal(3f, joy2.speed);
+		System.Func<string> handicapNow = () => {
+			float roll = Get<Transform>("Camera").rotation.eulerAngles.z;
+			return At("Camera") != camera ? "shake" : roll == 25f ? "left" : roll == 335f ? "right" : joy1.speed == 5 ? "pad1" : joy2.speed == 6 ? "pad2" : joy1.speed == 3 && joy2.speed == 3 ? "none" : "?";
+		};
+		string orb = "touch eric orbChallenge(Clone)";
+		System.Collections.Generic.HashSet<string> seen = new System.Collections.Generic.HashSet<string>();
+		for (int i = 0; i < 60 && seen.Count < 5; i++)
+		{
+			Do(orb, "wait 0.1");
+			orb = "call Controller randDisable";
+			Assert.False(Shown("orbChallenge(Clone)"));
+			string handicap = handicapNow();
+			Assert.NotEqual("none", handicap);
+			seen.Add(handicap);
+			Do("wait 3.8");
+			Assert.Equal(handicap, handicapNow());
+			Do("wait 3.3");
+			Assert.Equal("none", handicapNow());
+		}
+		Assert.Equal(5, seen.Count);
 	}
 
 	[Fact]

@@ -21,6 +21,17 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void EverySceneInTheBuildListLoadsAndRuns()
+	{
+		foreach (string scene in Scenes.buildList)
+		{
+			Load(scene);
+			Do("wait 0.1");
+			Assert.Equal(scene, Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
 	public void LoadingOpensTheSavedSceneAfterASecondOrTheMenu()
 	{
 		Load("loading");
