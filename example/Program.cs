@@ -30,6 +30,8 @@ public static class Program
 				Console.WriteLine("? usage: " + line);
 			}
 		}
+		// The engine saves PlayerPrefs when the player quits.
+		PlayerPrefs.Save();
 	}
 
 	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
