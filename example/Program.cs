@@ -25,7 +25,11 @@ public static class Program
 				if (error != null)
 					Console.WriteLine("? " + error);
 			}
-			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+			catch (ArgumentException e)
+			{
+				Console.WriteLine("? " + e.Message);
+			}
+			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
 			{
 				Console.WriteLine("? usage: " + line);
 			}
@@ -40,15 +44,13 @@ public static class Program
 	{
 		GameObject g = GameObject.Find(name);
 		if (g == null)
-			throw new ArgumentException();
+			throw new ArgumentException("no active object named " + name);
 		return g;
 	}
 
 	/// <summary>Runs one command; returns what is wrong with it, or null.</summary>
 	public static string Run(string[] word)
 	{
-		if (word.Length > 1 && word[0] != "load" && word[0] != "wait" && word[0] != "key" && GameObject.Find(word[1]) == null)
-			return "no active object named " + word[1];
 		switch (word[0])
 		{
 			case "load":
