@@ -235,7 +235,7 @@ namespace UnityEngine
 
 		static bool Live(Behaviour b) { return b.enabled && !b.destroyed && b.gameObject.components.Contains(b) && b.gameObject.activeInHierarchy; }
 
-		internal static GameObject Root(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
+		internal static GameObject GameObjectOf(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
 
 		static Transform Root(Transform t) { return t.parent == null ? t : Root(t.parent); }
 

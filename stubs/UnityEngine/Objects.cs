@@ -23,11 +23,11 @@ namespace UnityEngine
 				Engine.doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 
-		public static void DontDestroyOnLoad(Object target) { Engine.Root(target).kept = true; }
+		public static void DontDestroyOnLoad(Object target) { Engine.GameObjectOf(target).kept = true; }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = Engine.Copy(Engine.Root(original), null);
+			GameObject copy = Engine.Copy(Engine.GameObjectOf(original), null);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Engine.Wake(copy);
