@@ -33,7 +33,7 @@ public class TutorialScript : MonoBehaviour {
 	//tutorial specific
 	public int onEol=0;
 	public int instructionNumber=1;
-	private bool inPause = true;
+	private bool inPause = false;
 	public int NeededOnEol=1;
 	public bool typingFinished = false;
 	private bool btnNextEnabled=true;
@@ -196,9 +196,8 @@ public class TutorialScript : MonoBehaviour {
 		restartPaths();
 		p1.restart ();
 		p2.restart ();
-		// restart always ends unpaused. If inPause is false, the toggle flips it to true first, so
-		// the result depends on the flag matching the real pause state.
-		if(!inPause){
+		// restart always ends unpaused: a pause in force is toggled off.
+		if(inPause){
 			NGUI_Pause();
 		}
 		pauseBTN.SetActive(true);

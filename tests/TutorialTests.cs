@@ -19,6 +19,13 @@ public class TutorialTests : GameTest
 		Do("wait 0.5");
 		Assert.Equal("Touch either of the lower corners to use the control pad", Text("messageBox"));
 		Assert.True(Shown("btn_nextTut"));
+		Do("call levelController NGUI_Pause");
+		Assert.Equal(AnimationOrTween.Direction.Reverse, Played("Panel_ui_pause"));
+		Assert.False(Shown("Joystick1"));
+		Assert.Equal(2, Get<UISprite>("playIMG").depth);
+		Do("call levelController NGUI_Pause");
+		Assert.Equal(AnimationOrTween.Direction.Forward, Played("Panel_ui_pause"));
+		Assert.True(Shown("Joystick1"));
 		Next(3);
 		Do("wait 0.5");
 		Assert.False(Shown("btn_nextTut"));
@@ -39,8 +46,10 @@ public class TutorialTests : GameTest
 		Assert.Equal(AnimationOrTween.Direction.Reverse, Played("Panel_ui_Win"));
 		Do("call levelController NGUI_unlockTrophy");
 		Assert.Equal(1, PlayerPrefs.GetInt("trophy1"));
-		Do("key UpArrow 0.5", "call levelController NGUI_Restart", "wait 0.02");
+		Do("key UpArrow 0.5", "call levelController NGUI_Pause", "call levelController NGUI_Restart", "wait 0.02");
 		Assert.Equal(new Vector3(44, 1, 0), At("erica"));
+		Assert.Equal(AnimationOrTween.Direction.Forward, Played("Panel_ui_pause"));
+		Assert.True(Shown("Joystick2"));
 		Assert.False(Shown("orb(Clone)"));
 		Do("call levelController NGUI_NextLevel", "wait 0.02");
 		Assert.Equal("level1", Application.loadedLevelName);
