@@ -534,6 +534,7 @@ public class ChallengeController : MonoBehaviour {
 		// the paused state before the countdown begins.
 		if(inPause)
 			NGUI_Pause();
+		pauseBTN.SetActive(false);
 		lbl_countDown.enabled = true;
 		state = State.starting;
 	}

@@ -254,7 +254,7 @@ public class LevelController : MonoBehaviour {
 		p1.restart();
 		p2.restart();
 		timer = 0;
-		pauseBTN.SetActive(true);
+		pauseBTN.SetActive(false);
 		countDown.enabled = true;
 		scoreTxt.enabled = false;
 		state = State.starting;

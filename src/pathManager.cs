@@ -71,7 +71,7 @@ public class pathManager : MonoBehaviour {
 		}else{
 			// A parent that is still an untouched trigger holds back its children until the player
 			// steps on it.
-			if(parent.startToMove == true && !parent.isTrigger){
+			if(parent != null && parent.startToMove == true && !parent.isTrigger){
 				if(spawnDelay <= 0){
 					pushDown();
 				}

@@ -86,5 +86,7 @@ public class ChallengeTests : GameTest
 		}
 		Assert.True(Shown("Panel_ui_Ad"));
 		Assert.Equal("2", Text("Lbl_highScore"));
+		Do("ground eric on", "call Controller NGUI_Restart", "wait 2.1", "call Controller NGUI_Pause", "call Controller NGUI_Restart", "wait 0.1");
+		Assert.False(Shown("pause_Btn"));
 	}
 }

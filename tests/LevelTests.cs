@@ -57,6 +57,7 @@ public class LevelTests : GameTest
 	{
 		Play("level1");
 		Load("level1");
+		new GameObject("startTile", typeof(Renderer), typeof(pathManager)).GetComponent<pathManager>().Type = pathManager.type.StartPoint;
 		Do("call UI NGUI_Start", "wait 0.1");
 		Assert.InRange(At("ericTile0").y, 0.1f, 19.9f);
 		Assert.Equal(20f, At("ericTile1").y);
@@ -157,6 +158,7 @@ public class LevelTests : GameTest
 		Assert.Equal(AnimationOrTween.Direction.Forward, Played("Panel_ui_pause"));
 		Assert.True(Shown("Joystick1"));
 		Do("call UI NGUI_Restart", "wait 0.1");
+		Assert.False(Shown("pause_Btn"));
 		Assert.Equal(new Vector3(0, 1, 0), At("eric"));
 		Assert.Equal(new Vector3(2, 8, -7), At("Camera"));
 		Assert.Equal(45f, Get<Transform>("Camera").rotation.eulerAngles.x, 1);
