@@ -78,8 +78,8 @@ public class nGui_MenuController : MonoBehaviour {
 			trophyUnlocked[i] = PlayerPrefs.GetInt(s, 0);
 			Debug.Log(trophyUnlocked[i] + s);
 			// Only a stored 1 counts as unlocked; hiding the empty slot shows the earned trophy
-			// beneath.
-			if(trophyUnlocked[i] == 1)
+			// beneath. A slot hidden on an earlier opening is no longer found.
+			if(trophyUnlocked[i] == 1 && emptyTrophy[i] != null)
 				emptyTrophy[i].SetActive(false);
 		}
 	}

@@ -168,7 +168,6 @@ public class MenuTests : GameTest
 		Do("call MenuController infoTrophy", "call MenuController infoTrophy");
 		Assert.Equal(1, PlayerPrefs.GetInt("trophy7"));
 		Assert.Equal(2, PlayerPrefs.GetInt("trophyCounter"));
-		Load("mainMenu");
 		Do("call MenuController checkTrophyPage");
 		Assert.False(Shown("emptyTrophy6"));
 	}
