@@ -101,6 +101,16 @@ public class nGui_MenuController : MonoBehaviour {
 		PlayerPrefs.SetFloat("level8score", 200);
 		PlayerPrefs.SetFloat("level9score", 200);
 		PlayerPrefs.SetFloat("level10score", 200);
+		PlayerPrefs.SetFloat("level11score", 200);
+		PlayerPrefs.SetFloat("level12score", 200);
+		PlayerPrefs.SetFloat("level13score", 200);
+		PlayerPrefs.SetFloat("level14score", 200);
+		PlayerPrefs.SetFloat("level15score", 200);
+		PlayerPrefs.SetFloat("level16score", 200);
+		PlayerPrefs.SetFloat("level17score", 200);
+		PlayerPrefs.SetFloat("level18score", 200);
+		PlayerPrefs.SetFloat("level19score", 200);
+		PlayerPrefs.SetFloat("level20score", 200);
 		// Star thresholds are values to beat: three stars needs the lowest, e.g. under 13.6 for
 		// level 1.
 		PlayerPrefs.SetFloat("level1oneStar", 40f);

@@ -178,12 +178,14 @@ public class MenuTests : GameTest
 		Load("mainMenu");
 		PlayerPrefs.SetInt("level5locked", 0);
 		PlayerPrefs.SetFloat("level10score", 12f);
+		PlayerPrefs.SetFloat("level20score", 12f);
 		PlayerPrefs.SetFloat("level1oneStar", 99f);
 		PlayerPrefs.SetInt("tutorialDone", 0);
 		Do("call MenuController restartSTATS");
 		Assert.Equal(1, PlayerPrefs.GetInt("level5locked"));
 		Assert.Equal(0, PlayerPrefs.GetInt("level1locked"));
 		Assert.Equal(200f, PlayerPrefs.GetFloat("level10score"));
+		Assert.Equal(200f, PlayerPrefs.GetFloat("level20score"));
 		Assert.Equal(40f, PlayerPrefs.GetFloat("level1oneStar"));
 		Assert.Equal(35f, PlayerPrefs.GetFloat("level20oneStar"));
 		Assert.Equal(1, PlayerPrefs.GetInt("tutorialDone"));
