@@ -1,6 +1,4 @@
-using UnityEngine;
 using System;
-public enum element{cube, up_stair, down_stair, trigger, none}
 /// <summary>
 /// Four unsigned 32-bit words, A to D, kept together as one value type.
 /// </summary>

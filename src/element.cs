@@ -1,0 +1,2 @@
+using UnityEngine;
+public enum element{cube, up_stair, down_stair, trigger, none}
