@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Challenge camera, the target of the orb handicaps: shake shakes it about its place and tile tilts
+/// Challenge camera, the target of the orb handicaps: shake shakes it about its place and tilt tilts
 /// (rolls) it, each for a number of seconds; reset ends both and gives back its place and view.
 /// </summary>
 public class CameraChallenge : MonoBehaviour {
@@ -21,7 +21,7 @@ public class CameraChallenge : MonoBehaviour {
 		shakeTime = duration;
 	}
 	
-	public void tile(float angle, float duration){
+	public void tilt(float angle, float duration){
 		tiltTime = duration;
 		transform.rotation = startRot * Quaternion.Euler(0,0,angle);
 	}

@@ -282,10 +282,10 @@ public class ChallengeController : MonoBehaviour {
 				mainCam.shake(duration);
 				break;
 			case 2:
-				mainCam.tile(-25, duration);
+				mainCam.tilt(-25, duration);
 				break;
 			case 3:
-				mainCam.tile(25, duration);
+				mainCam.tilt(25, duration);
 				break;
 			case 4:
 				joy1.speed = 5;
