@@ -377,10 +377,10 @@ public class ChallengeController : MonoBehaviour {
 				spot = lasttile2.transform.position;
 			}
 			Vector3 spot2 = new Vector3(spot.x+0.5f,spot.y+1,spot.z);
-			GameObject trutu = (GameObject)Instantiate(orb, spot2, Quaternion.Euler(-90,0,0));
+			GameObject newOrb = (GameObject)Instantiate(orb, spot2, Quaternion.Euler(-90,0,0));
 			// The orb is always parented to line 1's last tile, even when it is placed over line
 			// 2.
-			trutu.transform.parent = lasttile1.transform;
+			newOrb.transform.parent = lasttile1.transform;
 			canHaveDisable = false;
 		}
 

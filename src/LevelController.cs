@@ -324,15 +324,15 @@ public class LevelController : MonoBehaviour {
 	}
 	private void restartPaths(){
 		// Spawned orbs are destroyed before each path repositions.
-		foreach (orb thePath in FindObjectsOfType(typeof(orb)))			//SO this could go in a function from the path but oh well. it is losing more time
+		foreach (orb theOrb in FindObjectsOfType(typeof(orb)))			//SO this could go in a function from the path but oh well. it is losing more time
 		{
-			Destroy(thePath.gameObject);
+			Destroy(theOrb.gameObject);
 		}
-		foreach(Orb_ChangeCamera thePath in FindObjectsOfType(typeof(Orb_ChangeCamera))){
-			Destroy(thePath.gameObject);
+		foreach(Orb_ChangeCamera theOrb in FindObjectsOfType(typeof(Orb_ChangeCamera))){
+			Destroy(theOrb.gameObject);
 		}
-		foreach(Orb_Dangereous thePath in FindObjectsOfType(typeof(Orb_Dangereous))){
-			Destroy(thePath.gameObject);
+		foreach(Orb_Dangereous theOrb in FindObjectsOfType(typeof(Orb_Dangereous))){
+			Destroy(theOrb.gameObject);
 		}
 		
 		foreach(pathManager thePath in FindObjectsOfType(typeof(pathManager))){
