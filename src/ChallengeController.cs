@@ -192,10 +192,8 @@ public class ChallengeController : MonoBehaviour {
 	private void firstTiles()
 	{
 		// The first tile sits one unit under each character so they start standing on the path.
-		GameObject Straightpath1 = (GameObject)Instantiate(pathSpawn, new Vector3(p1.transform.position.x, p1.transform.position.y-1, p1.transform.position.z), Quaternion.Euler(-90, 0, 0));
-		GameObject Straightpath2 = (GameObject)Instantiate(pathSpawn, new Vector3(p2.transform.position.x, p2.transform.position.y-1, p2.transform.position.z), Quaternion.Euler(-90, 0, 0));
-		lasttile1 = Straightpath1;
-		lasttile2 = Straightpath2;
+		lasttile1 = (GameObject)Instantiate(pathSpawn, new Vector3(p1.transform.position.x, p1.transform.position.y-1, p1.transform.position.z), Quaternion.Euler(-90, 0, 0));
+		lasttile2 = (GameObject)Instantiate(pathSpawn, new Vector3(p2.transform.position.x, p2.transform.position.y-1, p2.transform.position.z), Quaternion.Euler(-90, 0, 0));
 
 		// The two lines start at different lanes; drawNew keeps each between 1 and 4 by forcing a
 		// turn at either edge.
@@ -223,8 +221,7 @@ public class ChallengeController : MonoBehaviour {
 				coolDown -= Time.deltaTime;
 				// Shows the remaining seconds rounded, so 2.6 displays as 3; the run begins as
 				// soon as it drops under 1, so "0" is never shown.
-				string niceCoolDown = string.Format("{0:0}", coolDown % 60).ToString();
-				lbl_countDown.text = niceCoolDown;
+				lbl_countDown.text = string.Format("{0:0}", coolDown % 60);
 				if(coolDown < 1)
 				{
 					joy1Object.SetActive(true);

@@ -151,8 +151,7 @@ public class LevelController : MonoBehaviour {
 				coolDown -= Time.deltaTime;
 				// Rounds the remaining seconds for display: 2.6 shows "3", and the level starts
 				// once it drops below 1, so "1" shows only briefly.
-				string coolDownTime = string.Format("{0:0}",coolDown % 60).ToString();
-				countDown.text = coolDownTime;
+				countDown.text = string.Format("{0:0}",coolDown % 60);
 				if(coolDown < 1){								//if coolDown ends you start the level
 					joy1Object.SetActive(true);
 					joy2Object.SetActive(true);
@@ -288,9 +287,9 @@ public class LevelController : MonoBehaviour {
 		// Any time under the one-star limit unlocks the next build index; CheckLevels runs only
 		// when that level was still locked, so replaying doesn't inflate the level count.
 		if(soManyPoints < scoreP1){
-			int levelState = PlayerPrefs.GetInt("level"+ (Application.loadedLevel + 1).ToString() + "locked", 1);
+			int levelState = PlayerPrefs.GetInt("level"+ (Application.loadedLevel + 1) + "locked", 1);
 			if(levelState == 1){
-				PlayerPrefs.SetInt("level"+(Application.loadedLevel + 1).ToString() + "locked",0);
+				PlayerPrefs.SetInt("level"+(Application.loadedLevel + 1) + "locked",0);
 				PlayerPrefs.Save();
 				
 				//To Record Platinum

@@ -25,7 +25,7 @@ public class Orb_Shot : MonoBehaviour {
 		
 	}
 	void shot(){
-		reload = tempReload;;
+		reload = tempReload;
 		GameObject projectile = (GameObject)Instantiate(theProjectile,pos,Quaternion.identity);	
 		projectile.rigidbody.velocity = new Vector3(Xdir, 0,Ydir);
 		// Ignoring collision with the shooter keeps the projectile from hitting its own launcher

@@ -144,7 +144,7 @@ public class TutorialScript : MonoBehaviour {
 		// steer him. From scene 3 on, "erica" must exist under the scenario or Find returns null
 		// and this throws.
 		if(currentScenarioCounter==1||currentScenarioCounter==2){
-			eric=currentScenario.gameObject.transform.Find ("eric").gameObject;
+			eric=currentScenario.transform.Find ("eric").gameObject;
 			erica=eric;
 			p1=eric.GetComponent<playerController>();
 			p2=p1;
@@ -153,8 +153,8 @@ public class TutorialScript : MonoBehaviour {
 			posp1=eric.transform.position;
 			posp2=posp1;
 		}else{
-			eric=currentScenario.gameObject.transform.Find ("eric").gameObject;
-			erica=currentScenario.gameObject.transform.Find ("erica").gameObject;
+			eric=currentScenario.transform.Find ("eric").gameObject;
+			erica=currentScenario.transform.Find ("erica").gameObject;
 			p1=eric.GetComponent<playerController>();
 			p2=erica.GetComponent<playerController>();
 			joy1.setPlayer(eric.GetComponent<CharacterController>(),eric.GetComponent<playerController>());

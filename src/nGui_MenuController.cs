@@ -72,8 +72,7 @@ public class nGui_MenuController : MonoBehaviour {
 		for(int i = 0; i < 11; i++){
 			// Keys are 1-based ("trophy1".."trophy11") but object names are 0-based
 			// ("emptyTrophy0".."emptyTrophy10"), so trophy i+1 hides emptyTrophy i.
-			int tempID = i + 1;
-			string s = "trophy" + tempID;
+			string s = "trophy" + (i + 1);
 			emptyTrophy[i] = GameObject.Find("emptyTrophy" + i);
 			trophyUnlocked[i] = PlayerPrefs.GetInt(s, 0);
 			Debug.Log(trophyUnlocked[i] + s);
