@@ -58,10 +58,10 @@ class TrophyManager : MonoBehaviour
     #region Achivements Controller
     public void UnlockAcheivment(int trophy)
     {
-        int wasItNew = PlayerPrefs.GetInt("trophy" + trophy, 0);
+        int alreadyUnlocked = PlayerPrefs.GetInt("trophy" + trophy, 0);
 
         // Already stored trophies return early so the trophy count is never bumped twice for one.
-        if (wasItNew == 1)
+        if (alreadyUnlocked == 1)
             return;
 
         switch (trophy)
