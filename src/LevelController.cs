@@ -186,7 +186,7 @@ public class LevelController : MonoBehaviour {
 					state = State.dead;
 					dieCounter++;
 
-					// The count is only saved up to 51; past 50 each further death requests trophy
+					// The count is only saved up to 50; past 50 each further death requests trophy
 					// 8 again, which UnlockAcheivment ignores once it is stored.
 					if(dieCounter > 50)
 					{
